@@ -1,0 +1,25 @@
+namespace BRAVIREL.Properties {
+    
+    
+    public class Settings : global::System.Configuration.ApplicationSettingsBase {
+        private static Settings m_Value;
+        private static object m_SyncObject = new object();
+        public static Settings Value {
+            get {
+                if ((m_Value == null)) {
+                    System.Threading.Monitor.Enter(m_SyncObject);
+                    if ((m_Value == null)) {
+                        try {
+                            Settings tmp = new Settings();
+                            m_Value = tmp;
+                        }
+                        finally {
+                            System.Threading.Monitor.Exit(m_SyncObject);
+                        }
+                    }
+                }
+                return m_Value;
+            }
+        }
+    }
+}

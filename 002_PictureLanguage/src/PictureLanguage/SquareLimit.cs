@@ -1,0 +1,104 @@
+using System;
+using System.Windows.Controls;
+using System.Windows;
+
+namespace PictureLanguage
+{
+  using System;
+  using System.Windows;
+  using System.Windows.Controls;
+    using System.Windows.Markup;
+
+    /// <summary>
+    /// The content property makes a child written inside the control in XAML become Element1.
+    /// </summary>
+    [ContentProperty("Element1")]
+  public class SquareLimit : ContentControl
+  {
+        #region Fields
+
+        private Grid Board;
+
+        #endregion
+
+    #region Properties
+
+    public UIElement Element1
+        {
+            get { return (UIElement)GetValue(Element1Property); }
+          set { SetValue(Element1Property, value); }
+        }
+
+        public int ReapetNumber
+        {
+            get { return (int)GetValue(ReapetNumberProperty); }
+          set { SetValue(ReapetNumberProperty, value); }
+        }
+
+    #endregion
+
+    #region Constructors
+
+    public SquareLimit()
+    {
+      Board = new Grid();
+    }
+
+    #endregion
+
+    #region Methods
+
+    protected override void OnInitialized(EventArgs e)
+    {
+      base.OnInitialized(e);
+      Render();
+    }
+
+    /// <summary>
+    /// With no picture nothing is built; otherwise the board child is replaced with a square limit
+    /// of ReapetNumber levels.
+    /// </summary>
+    public void Render()
+    {
+      if (Element1 == null)
+      {
+        return;
+      }
+
+      Board.Children.Clear();
+        Board.Children.Add(PictureAPI.SquareLimit(Element1, ReapetNumber));
+        Content = Board;
+
+    }
+
+    #endregion
+    #region Event handling
+
+    public static readonly DependencyProperty Element1Property =
+      DependencyProperty.Register("Element1",
+      typeof(UIElement),
+      typeof(SquareLimit),
+      new FrameworkPropertyMetadata((UIElement)null,
+    FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
+
+    public static readonly DependencyProperty ReapetNumberProperty =
+     DependencyProperty.Register("ReapetNumber",
+     typeof(int),
+     typeof(SquareLimit),
+     new FrameworkPropertyMetadata((int)1,
+     FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
+
+    /// <summary>
+    /// Every registered property change rebuilds the whole pattern from Element1.
+    /// </summary>
+    private static void OnValuesChanged(DependencyObject obj,
+         DependencyPropertyChangedEventArgs args)
+    {
+      SquareLimit ucs = obj as SquareLimit;
+
+      ucs.Render();
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Controls;
+using System.Windows;
+
+namespace PictureLanguage
+{
+  using System;
+  using System.Windows;
+  using System.Windows.Controls;
+    using System.Windows.Markup;
+
+    /// <summary>
+    /// The content property makes a child written inside the control in XAML become Element1.
+    /// </summary>
+    [ContentProperty("Element1")]
+  public class UpSplit : ContentControl
+  {
+        #region Fields
+
+        private Grid Board;
+
+        #endregion
+
+    #region Properties
+
+    public UIElement Element1
+        {
+            get { return (UIElement)GetValue(Element1Property); }
+          set { SetValue(Element1Property, value); }
+        }
+
+        public int ReapetNumber
+        {
+            get { return (int)GetValue(ReapetNumberProperty); }
+          set { SetValue(ReapetNumberProperty, value); }
+        }
+
+    #endregion
+
+    #region Constructors
+
+    /// <summary>
+    /// The board is created once and reused, so each Render replaces its single child rather than
+    /// building a new container.
+    /// </summary>
+    public UpSplit()
+    {
+      Board = new Grid();
+
+    }
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Rendering waits for initialization so properties set in XAML are in place before the pattern
+    /// is built once.
+    /// </summary>
+    protected override void OnInitialized(EventArgs e)
+    {
+      base.OnInitialized(e);
+      Render();
+    }
+
+    public void Render()
+    {
+      // With no picture there is nothing to split, and any earlier content is left as it was.
+      if (Element1 == null)
+      {
+        return;
+      }
+      // The board holds exactly one child, the freshly built pattern; clearing first keeps earlier
+      // renders from stacking.
+      Board.Children.Clear();
+        Board.Children.Add(PictureAPI.UpSplit(Element1, ReapetNumber));
+        Content = Board;
+
+
+
+    }
+
+    #endregion
+    #region Event handling
+
+    public static readonly DependencyProperty Element1Property =
+      DependencyProperty.Register("Element1",
+      typeof(UIElement),
+      typeof(UpSplit),
+      new FrameworkPropertyMetadata((UIElement)null,
+    FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
+
+    public static readonly DependencyProperty ReapetNumberProperty =
+     DependencyProperty.Register("ReapetNumber",
+     typeof(int),
+     typeof(UpSplit),
+     new FrameworkPropertyMetadata((int)1,
+     FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
+
+    /// <summary>
+    /// Every registered property change rebuilds the whole pattern from Element1.
+    /// </summary>
+    private static void OnValuesChanged(DependencyObject obj,
+         DependencyPropertyChangedEventArgs args)
+    {
+      UpSplit ucs = obj as UpSplit;
+
+      ucs.Render();
+    }
+
+    #endregion
+
+
+  }
+}
