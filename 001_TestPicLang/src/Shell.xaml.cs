@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using PicLangLib;
+using PictureAPI = PicLangLib.PictureAPI;
 using TestPicLang.Demos;
 
 
@@ -52,8 +52,12 @@ namespace TestPicLang
                 case "SquareLimit"://方拆分
                     brMain.Child = new SquareLimit(myContent);
                     break;
+                case "CornerSplit":
+                    brMain.Child = new CornerSplit(myContent);
+                    break;
                 case "FlippedPairs"://垂直方向复制和映像组合
                     {
+                        brMain.Child = new FlippedPairs();
                     }
                     break;
                 case "Spine I"://镜像、缩放和复制
