@@ -43,10 +43,7 @@ namespace System.Windows.Markup
 			{
 				if (attribute.IsNamespaceDeclaration) continue;
 				var name = attribute.Name.LocalName;
-				if (attribute.Name.Namespace == X)
-				{
-					if (name != "Name") continue;
-				}
+				if (attribute.Name.Namespace == X && name != "Name") continue;
 				var dot = name.IndexOf('.');
 				if (dot > 0)
 				{
