@@ -99,8 +99,7 @@ namespace System.Windows
 			var old = GetValue(dp);
 			var changed = !Equals(old, value);
 			var child = value as UIElement;
-			if (changed && dp.IsChild && child != null && child.parent != null)
-				throw new InvalidOperationException("Element is already the child of another element.");
+			if (changed && dp.IsChild) UIElement.ThrowIfParented(child);
 			values[dp] = value;
 			if (!changed) return;
 			if (dp.IsChild)
@@ -135,6 +134,11 @@ namespace System.Windows
 		public void UpdateLayout() { }
 
 		internal virtual IEnumerable<UIElement> LogicalChildren => Enumerable.Empty<UIElement>();
+
+		internal static void ThrowIfParented(UIElement element)
+		{
+			if (element?.parent != null) throw new InvalidOperationException("Element is already the child of another element.");
+		}
 
 		internal void AttachTo(UIElement newParent)
 		{
@@ -223,13 +227,10 @@ namespace System.Windows
 
 		protected override void InsertItem(int index, T item)
 		{
-			if (item is UIElement element && owner is UIElement parent)
-			{
-				if (element.parent != null) throw new InvalidOperationException("Element is already the child of another element.");
-				base.InsertItem(index, item);
-				element.AttachTo(parent);
-			}
-			else base.InsertItem(index, item);
+			var element = owner is UIElement ? item as UIElement : null;
+			UIElement.ThrowIfParented(element);
+			base.InsertItem(index, item);
+			element?.AttachTo((UIElement)owner);
 		}
 
 		protected override void RemoveItem(int index)

@@ -31,13 +31,17 @@ namespace System.Windows.Markup
 		internal static object Read(XElement root, object component)
 		{
 			var names = new Dictionary<string, object>();
-			var result = Build(root, component ?? Activator.CreateInstance(TypeOf(root.Name)), component, names);
+			var result = Build(root, component, component, names);
 			if (result is FrameworkElement element) element.names = names;
 			return result;
 		}
 
+		/// <summary>
+		/// Without a target, the element's type is created.
+		/// </summary>
 		static object Build(XElement xml, object target, object component, Dictionary<string, object> names)
 		{
+			target = target ?? Activator.CreateInstance(TypeOf(xml.Name));
 			var type = target.GetType();
 			foreach (var attribute in xml.Attributes())
 			{
@@ -69,9 +73,9 @@ namespace System.Windows.Markup
 				var dot = child.Name.LocalName.IndexOf('.');
 				if (dot > 0)
 				{
-					foreach (var value in child.Elements()) SetMember(target, child.Name.LocalName.Substring(dot + 1), Build(value, Activator.CreateInstance(TypeOf(value.Name)), component, names));
+					foreach (var value in child.Elements()) SetMember(target, child.Name.LocalName.Substring(dot + 1), Build(value, null, component, names));
 				}
-				else SetMember(target, content ?? throw new ArgumentException(type.Name + " takes no content."), Build(child, Activator.CreateInstance(TypeOf(child.Name)), component, names));
+				else SetMember(target, content ?? throw new ArgumentException(type.Name + " takes no content."), Build(child, null, component, names));
 			}
 			return target;
 		}
