@@ -52,8 +52,8 @@ namespace PicLang.Tests
 		[InlineData(typeof(PicLangLib.RightSplit), "[F|[F/F]]", "G")]
 		[InlineData(typeof(PicLangLib.UpSplit), "[F/[F|F]]", "G")]
 		[InlineData(typeof(PicLangLib.CornerSplit), "[[F/[F|F]]|[[F/F]/F]]", "G")]
-		[InlineData(typeof(PicLangLib.SquareLimit), "[[C/Cv]|[Ch/Chv]]", "[[G/Gv]|[Gh/Ghv]]")]
-		[InlineData(typeof(PicLangLib.Spine), "{F,F}", "{G}")]
+		[InlineData(typeof(PicLangLib.SquareLimit), "[[Chv/Ch]|[Cv/C]]", "[[Ghv/Gh]|[Gv/G]]")]
+		[InlineData(typeof(PicLangLib.Spine), "{F,Fr1}", "{G}")]
 		public void SplitControlsRenderOnLoadedAndOnEachChangeOfPictureAndDepth(Type type, string atOne, string atZero)
 		{
 			var control = (BaseSplit)Activator.CreateInstance(type);
@@ -77,7 +77,7 @@ namespace PicLang.Tests
 			Show(spine);
 
 			spine.Angle = 90;
-			Assert.Equal("{F,F,Fr90}", Shown(spine));
+			Assert.Equal("{F,Fr90,Fr180}", Shown(spine));
 			spine.AngleX = 1;
 			Assert.Equal(new Point(1, 0), ((Grid)((Grid)spine.Content).Children[0]).Children[2].RenderTransformOrigin);
 			spine.AngleY = 1;

@@ -93,7 +93,7 @@ namespace PicLang.Tests
 			var copies = main.Descendants().Where(e => e.Name.LocalName == "Spine.Content").Descendants().Where(e => e.Name.LocalName == "TextBlock").ToList();
 			Assert.Equal(4, copies.Count);
 			Assert.All(copies, c => Assert.Equal(("100", "100"), ((string)c.Attribute("Width"), (string)c.Attribute("Height"))));
-			Assert.Equal(new[] { "1,1", "1,1" }, copies.Select(c => (string)c.Attribute("RenderTransformOrigin")).Where(o => o != null));
+			Assert.Equal(new[] { "1,1", "1,1", "1,1" }, copies.Select(c => (string)c.Attribute("RenderTransformOrigin")).Where(o => o != null));
 		}
 
 		[Fact]
@@ -106,13 +106,17 @@ namespace PicLang.Tests
 		}
 
 		[Fact]
-		public void ALayoutPickedBeforeAnyPictureShowsNothingAndSpineIsReportedAsAnError()
+		public void ALayoutPickedBeforeAnyPictureShowsNothingAndAnErrorIsReportedAndPassedOver()
 		{
 			var empty = Run("RightSplit").main;
-			var (_, main, error) = Run("Spine I", "#2", "Below");
+			var (_, spine, none) = Run("Spine I");
+			var (_, main, error) = Run("#2", "RightSplit", "slReapetNumber=x", "Below");
 
 			Assert.Empty(Shown(empty));
 			Assert.Single(empty.Descendants(), e => e.Name.LocalName == "RightSplit" && e.Attribute("Name") != null);
+			Assert.Empty(Shown(spine));
+			Assert.Single(spine.Descendants(), e => e.Name.LocalName == "Spine" && e.Attribute("Name") != null);
+			Assert.Empty(none);
 			var report = Assert.Single(error.TrimEnd().Split('\n'));
 			Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight 2 Application ", report);
 			Assert.EndsWith("\");", report);

@@ -113,9 +113,9 @@ namespace PicLang.Tests
 			var panel = new Grid();
 			var given = source.Spine(panel, 0, 30, .5, .5);
 
-			Assert.Equal("{F,F,Fr30,Fr60}", Shape(centred));
+			Assert.Equal("{F,Fr30,Fr60,Fr90}", Shape(centred));
 			Assert.Equal(new Point(.5, .5), ((Grid)centred).Children[3].RenderTransformOrigin);
-			Assert.Equal("{F,F,Fr45}", Shape(cornered));
+			Assert.Equal("{F,Fr45,Fr90}", Shape(cornered));
 			Assert.Equal(new Point(0, 1), ((Grid)cornered).Children[2].RenderTransformOrigin);
 			Assert.Same(panel, given);
 			Assert.Equal("{F}", Shape(given));
@@ -157,8 +157,8 @@ namespace PicLang.Tests
 
 			Assert.Equal("[[tl/bl]|[tr/br]]", Shape(square));
 			Assert.Equal("[[Fvh/Fh]|[Fv/F]]", Shape(source.FlippedPairs()));
-			Assert.Equal("[[F/Fv]|[Fh/Fhv]]", Shape(source.SquareLimit(0)));
-			Assert.Equal("[[C/Cv]|[Ch/Chv]]".Replace("C", "[[F/[F|F]]|[[F/F]/F]]"), Shape(source.SquareLimit(1)));
+			Assert.Equal("[[Fhv/Fh]|[Fv/F]]", Shape(source.SquareLimit(0)));
+			Assert.Equal("[[Chv/Ch]|[Cv/C]]".Replace("C", "[[F/[F|F]]|[[F/F]/F]]"), Shape(source.SquareLimit(1)));
 			Assert.Equal("[[Fh|F]v/[Fh|F]]", Shape(source.BoxSplit(0)));
 		}
 

@@ -62,7 +62,9 @@ namespace TestPicLang
                     break;
                 case "Spine I"://镜像、缩放和复制
                     // Spine gets its own fixed 100x100 clone, so the shared source keeps its NaN
-                    // size for the other layouts.
+                    // size for the other layouts. With no picture picked yet it gets null, as the
+                    // other layouts do.
+                    if (myContent == null) { brMain.Child = new Spine(null); break; }
                     spineContent = PictureAPI.Clone(myContent);
                     spineContent.Width = 100;
                     spineContent.Height = 100;

@@ -176,7 +176,7 @@ namespace PicLangLib
 		/// </summary>
 		public static FrameworkElement Spine(this FrameworkElement source, Panel panel,int n,  int angle, double x, double y)
 		{
-			if (n > 0) Spine(source, panel, --n,  angle, x, y);
+			if (n > 0) Spine(source, panel, n - 1,  angle, x, y);
 			if(n==0)
 			{
 				panel.Children.Add(source.Clone() );
@@ -268,8 +268,8 @@ namespace PicLangLib
 		{
 			
 			// Mirrors the corner into the other three quadrants, so its small detail converges on
-			// the outer edges.
-			var squarelimit = SquareOfFour(tr=>tr.Clone(),FlipH,FlipV,tr=>tr.FlipH().FlipV());
+			// the outer edges: the plain corner, whose detail is bottom right, sits bottom right.
+			var squarelimit = SquareOfFour(tl=>tl.FlipH().FlipV(),FlipV,FlipH,br=>br.Clone());
 			return squarelimit(source.CornerSplit(n));
 		}
 	}

@@ -305,10 +305,10 @@ namespace PictureLanguage
         public static UIElement Spine(this UIElement source, Panel panel, int n, int angle, double x, double y)
         {
             // The pre-decrement means the copy added at this level uses the decremented n as its
-            // multiplier.
-            if (n > 0)
+            // multiplier; the recursion stops once it reaches zero, so the plain copy is added once.
+            if (n > 0 && --n > 0)
             {
-                Spine(source, panel, --n, angle, x, y);
+                Spine(source, panel, n, angle, x, y);
             }
 
             // At zero the unrotated clone is added, which also ends the recursion for zero or
@@ -367,7 +367,7 @@ namespace PictureLanguage
                 {
 
                     System.Windows.Media.Animation.DoubleAnimation doubleAnimation = new System.Windows.Media.Animation.DoubleAnimation();
-                    doubleAnimation.To = 100;
+                    doubleAnimation.To = 1;
                     doubleAnimation.From = 0;
                     doubleAnimation.FillBehavior = System.Windows.Media.Animation.FillBehavior.HoldEnd;
                     doubleAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.2));
@@ -425,15 +425,15 @@ namespace PictureLanguage
 
             UIElement up = UpSplit(source, --n);
 
-            // The original picture fills the bottom half, with two copies of the smaller split
-            // side by side on top of it.
+            // The original picture fills the top half, with two copies of the smaller split side
+            // by side below it.
             return Below( source.Clone(), Beside( up ));
 
         }
 
         /// <summary>
-        /// Builds a two by two grid: the original at the bottom left, two up splits at the top
-        /// left, two right splits at the bottom right and a smaller corner split at the top right.
+        /// Builds a two by two grid: the original at the top left, two up splits at the bottom
+        /// left, two right splits at the top right and a smaller corner split at the bottom right.
         /// </summary>
         public static UIElement CornerSplit(this UIElement source, int n)
         {
@@ -451,8 +451,8 @@ namespace PictureLanguage
 
             UIElement corner = CornerSplit(source, number);
 
-            // Below puts its first argument on top, so the original sits at the bottom of the left
-            // column and the recursive corner at the top of the right column.
+            // Below puts its first argument on top, so the original sits at the top of the left
+            // column and the recursive corner at the bottom of the right column.
             return Beside(
                 Below(source.Clone(), upLeft),
                 Below(rightDown, corner)
@@ -513,14 +513,14 @@ namespace PictureLanguage
         {
 
             Func<UIElement, UIElement> flipPattern = PictureAPI.SquareOfFour(
-                    tr => tr.Clone(),
-                    PictureAPI.FlipH,
+                    tl => tl.FlipV().FlipH(),
                     PictureAPI.FlipV,
-                    tr => tr.FlipV().FlipH()
+                    PictureAPI.FlipH,
+                    br => br.Clone()
                );
 
-            // Each quadrant is a mirrored copy of the corner split, so the four corners meet at
-            // the centre.
+            // Each quadrant is a mirrored copy of the corner split, so the four originals meet at
+            // the centre and the small detail converges on the outer edges.
             return flipPattern(CornerSplit(source, n));
             
         }

@@ -17,6 +17,7 @@ namespace BRAVIREL.Properties {
                             System.Threading.Monitor.Exit(m_SyncObject);
                         }
                     }
+                    else { System.Threading.Monitor.Exit(m_SyncObject); }
                 }
                 return m_Value;
             }
