@@ -52,8 +52,7 @@ namespace PicLangLib
 		/// </summary>
 		static void OnValuesChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
-			var clicker = obj as FlippedPairs;
-			clicker.Render();
+			(obj as FlippedPairs).Render();
 		}
 	}
 }

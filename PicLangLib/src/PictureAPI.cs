@@ -22,8 +22,7 @@ namespace PicLangLib
 		public static FrameworkElement Clone(this FrameworkElement source)
 		{
 			var xaml = XamlWriter.Save(source);
-			var target = XamlReader.Load(xaml) as FrameworkElement;
-			return target;
+			return XamlReader.Load(xaml) as FrameworkElement;
 		}
 
 		public static string Dump(this FrameworkElement source)
@@ -122,9 +121,8 @@ namespace PicLangLib
 			var control = source.Clone();
 			if(control!=null)
 			{
-				var ctl = control as FrameworkElement;
-				ctl.Width = width;
-				ctl.Height = height;
+				control.Width = width;
+				control.Height = height;
 			}
 			return control;
 
@@ -157,16 +155,12 @@ namespace PicLangLib
 
 		public static FrameworkElement Spine(this FrameworkElement source, int n, int angle)
 		{
-			
-			var panel = new Grid();
-			return source.Spine(panel, n, angle, .5, .5);
+			return source.Spine(new Grid(), n, angle, .5, .5);
 		}
 
 		public static FrameworkElement Spine(this FrameworkElement source, int n, int angle,double x,double y)
 		{
-
-			var panel = new Grid();
-			return source.Spine(panel, n, angle, x, y);
+			return source.Spine(new Grid(), n, angle, x, y);
 		}
 
 		/// <summary>
@@ -231,16 +225,16 @@ namespace PicLangLib
 			var newn = n - 1;
 			var up = source.UpSplit(newn);
 			var right = source.RightSplit(newn);
-			var small_1 = up.Beside();
-			var small_2 = right.Below();
-			var small_3 = source.CornerSplit(newn);
-			return source.Clone().Below(small_1).Beside(small_2.Below(small_3));
+			var upPair = up.Beside();
+			var rightPair = right.Below();
+			var corner = source.CornerSplit(newn);
+			return source.Clone().Below(upPair).Beside(rightPair.Below(corner));
 		}
 		public static FrameworkElement BoxSplit(this FrameworkElement source,int n)
 		{
 			var corner = source.CornerSplit(n);
-			var up = corner.FlipH().Beside(corner);
-			return up.FlipV().Below(up);
+			var half = corner.FlipH().Beside(corner);
+			return half.FlipV().Below(half);
 		}
 
 		/// <summary>
@@ -252,15 +246,15 @@ namespace PicLangLib
 		{
 			return (p) =>
 			{
-				var top = tl(p).Below(bl(p));
-				var bottom = tr(p).Below(br(p));
-				return top.Beside(bottom);
+				var left = tl(p).Below(bl(p));
+				var right = tr(p).Below(br(p));
+				return left.Beside(right);
 			};
 		}
 
 		public static FrameworkElement FlippedPairs(this FrameworkElement source)
 		{
-			var flippedpairs = SquareOfFour(tr => tr.FlipV().FlipH(), tl => tl.FlipV(), FlipH, bl=> bl.Clone());
+			var flippedpairs = SquareOfFour(tl => tl.FlipV().FlipH(), tr => tr.FlipV(), FlipH, br=> br.Clone());
 			return flippedpairs(source);
 		}
 
