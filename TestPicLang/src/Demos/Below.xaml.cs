@@ -15,7 +15,7 @@ namespace TestPicLang.Demos
             : this()
         {
             // The element can be null if no picture was picked first.
-            this.c1.Element1 = elm;
+            this.below.Element1 = elm;
         }
     }
 }
