@@ -1,7 +1,3 @@
-using System;
-using System.Windows.Controls;
-using System.Windows;
-
 namespace PictureLanguage
 {
   using System;
@@ -79,7 +75,7 @@ namespace PictureLanguage
       DependencyProperty.Register("Element1",
       typeof(UIElement),
       typeof(Below),
-        new FrameworkPropertyMetadata((UIElement)null,
+        new FrameworkPropertyMetadata(null,
         FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender
       )
     );

@@ -1,7 +1,3 @@
-using System;
-using System.Windows.Controls;
-using System.Windows;
-
 namespace PictureLanguage
 {
   using System;
@@ -74,7 +70,7 @@ namespace PictureLanguage
       DependencyProperty.Register("Element1",
       typeof(UIElement),
       typeof(FlippedPairs),
-      new FrameworkPropertyMetadata((UIElement)null,
+      new FrameworkPropertyMetadata(null,
     FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
 

@@ -31,9 +31,7 @@ namespace PictureLanguage
             string s = XamlWriter.Save(source);
             StringReader stringReader = new StringReader(s);
             XmlReader xmlReader = XmlReader.Create(stringReader);
-            UIElement target = (UIElement)XamlReader.Load(xmlReader);
-
-            return target;
+            return (UIElement)XamlReader.Load(xmlReader);
         }
 
         public static string Dump(this UIElement source)
@@ -67,13 +65,13 @@ namespace PictureLanguage
         {
             Grid board = new Grid();
 
-            ColumnDefinition c1 = new ColumnDefinition();
-            c1.Width = new GridLength(0.5, GridUnitType.Star);
-            ColumnDefinition c2 = new ColumnDefinition();
-            c2.Width = new GridLength(0.5, GridUnitType.Star);
+            ColumnDefinition left = new ColumnDefinition();
+            left.Width = new GridLength(0.5, GridUnitType.Star);
+            ColumnDefinition right = new ColumnDefinition();
+            right.Width = new GridLength(0.5, GridUnitType.Star);
 
-            board.ColumnDefinitions.Add(c1);
-            board.ColumnDefinitions.Add(c2);
+            board.ColumnDefinitions.Add(left);
+            board.ColumnDefinitions.Add(right);
             board.ShowGridLines = ShowGridLines;
             board.Children.Add(source);
             board.Children.Add(element);
@@ -100,13 +98,13 @@ namespace PictureLanguage
         {
             Grid board = new Grid();
 
-            RowDefinition c1 = new RowDefinition();
-            c1.Height = new GridLength(0.5, GridUnitType.Star);
-            RowDefinition c2 = new RowDefinition();
-            c2.Height = new GridLength(0.5, GridUnitType.Star);
+            RowDefinition up = new RowDefinition();
+            up.Height = new GridLength(0.5, GridUnitType.Star);
+            RowDefinition down = new RowDefinition();
+            down.Height = new GridLength(0.5, GridUnitType.Star);
 
-            board.RowDefinitions.Add(c1);
-            board.RowDefinitions.Add(c2);
+            board.RowDefinitions.Add(up);
+            board.RowDefinitions.Add(down);
             board.ShowGridLines = ShowGridLines;
             board.Children.Add(source);
             board.Children.Add(element);
@@ -293,8 +291,7 @@ namespace PictureLanguage
 
         public static UIElement Spine(this UIElement source, int n, int angle, double x, double y)
         {
-            Grid scene = new Grid();
-            return Spine(source, scene, n, angle, x, y);
+            return Spine(source, new Grid(), n, angle, x, y);
         }
 
         /// <summary>
@@ -319,7 +316,7 @@ namespace PictureLanguage
                 return panel;
             }
 
-            panel.Children.Add(source.Rotate(angle * (n), x, y));
+            panel.Children.Add(source.Rotate(angle * n, x, y));
 
             return panel;
         }
@@ -380,13 +377,13 @@ namespace PictureLanguage
                     System.Windows.Media.Animation.BeginStoryboard beginStoryboard = new System.Windows.Media.Animation.BeginStoryboard();
                     beginStoryboard.Storyboard = storyBoard;
 
-                    EventTrigger eventTrigeer = new EventTrigger();
-                    eventTrigeer.Actions.Add(beginStoryboard);
+                    EventTrigger eventTrigger = new EventTrigger();
+                    eventTrigger.Actions.Add(beginStoryboard);
                     // The fade is attached to the Loaded event, so it only plays when the element
                     // is loaded after this call.
-                    eventTrigeer.RoutedEvent = Window.LoadedEvent;
+                    eventTrigger.RoutedEvent = Window.LoadedEvent;
 
-                    (child as FrameworkElement).Triggers.Add(eventTrigeer);
+                    (child as FrameworkElement).Triggers.Add(eventTrigger);
                 }
             
             }
@@ -465,9 +462,9 @@ namespace PictureLanguage
         public static UIElement BoxSplit(this UIElement source, int n)
         {
             UIElement corner = CornerSplit(source, n);
-            UIElement c2 = Beside(corner.FlipH(), corner);
+            UIElement half = Beside(corner.FlipH(), corner);
 
-            return Below(c2.FlipV(), c2);
+            return Below(half.FlipV(), half);
         }
 
 
@@ -497,13 +494,11 @@ namespace PictureLanguage
 
         public static UIElement FlippedPairs(this UIElement source)
         {
-            // Arguments are taken by position, so the lambda parameter names do not say which
-            // quadrant each function fills.
             Func<UIElement, UIElement> flipPattern = PictureAPI.SquareOfFour (
-                    tr => tr.FlipV().FlipH(),
-                    tl => tl.FlipV(),
+                    tl => tl.FlipV().FlipH(),
+                    tr => tr.FlipV(),
                     PictureAPI.FlipH,
-                    bl => bl.Clone()
+                    br => br.Clone()
                );
 
             return flipPattern (source);

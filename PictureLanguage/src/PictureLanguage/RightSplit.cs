@@ -1,7 +1,3 @@
-using System;
-using System.Windows;
-using System.Windows.Controls;
-
 namespace PictureLanguage
 
 {
@@ -89,14 +85,14 @@ namespace PictureLanguage
           DependencyProperty.Register("Element1",
           typeof(UIElement),
           typeof(RightSplit),
-          new FrameworkPropertyMetadata((UIElement)null,
+          new FrameworkPropertyMetadata(null,
         FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
         public static readonly DependencyProperty ReapetNumberProperty =
          DependencyProperty.Register("ReapetNumber",
          typeof(int),
          typeof(RightSplit),
-         new FrameworkPropertyMetadata((int)1,
+         new FrameworkPropertyMetadata(1,
          FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
         /// <summary>

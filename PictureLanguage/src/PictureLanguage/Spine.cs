@@ -1,10 +1,3 @@
-using System;
-
-
-using System.Windows;
-using System.Windows.Controls;
-using PictureLanguage;
-
 namespace PictureLanguage
 {
     using System;
@@ -107,14 +100,14 @@ namespace PictureLanguage
           DependencyProperty.Register("Element1",
           typeof(UIElement),
           typeof(Spine),
-          new FrameworkPropertyMetadata((UIElement)null,
+          new FrameworkPropertyMetadata(null,
           FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
         public static readonly DependencyProperty ReapetNumberProperty =
          DependencyProperty.Register("ReapetNumber",
          typeof(int),
          typeof(Spine),
-         new FrameworkPropertyMetadata((int)1,
+         new FrameworkPropertyMetadata(1,
          FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
         /// <summary>
@@ -142,7 +135,7 @@ namespace PictureLanguage
          DependencyProperty.Register("Angle",
          typeof(int),
          typeof(Spine),
-         new FrameworkPropertyMetadata((int)1,
+         new FrameworkPropertyMetadata(1,
          FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
 

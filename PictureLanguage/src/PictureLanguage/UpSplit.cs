@@ -1,7 +1,3 @@
-using System;
-using System.Windows.Controls;
-using System.Windows;
-
 namespace PictureLanguage
 {
   using System;
@@ -87,14 +83,14 @@ namespace PictureLanguage
       DependencyProperty.Register("Element1",
       typeof(UIElement),
       typeof(UpSplit),
-      new FrameworkPropertyMetadata((UIElement)null,
+      new FrameworkPropertyMetadata(null,
     FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
     public static readonly DependencyProperty ReapetNumberProperty =
      DependencyProperty.Register("ReapetNumber",
      typeof(int),
      typeof(UpSplit),
-     new FrameworkPropertyMetadata((int)1,
+     new FrameworkPropertyMetadata(1,
      FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender, OnValuesChanged));
 
     /// <summary>

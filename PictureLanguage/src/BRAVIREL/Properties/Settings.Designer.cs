@@ -10,8 +10,7 @@ namespace BRAVIREL.Properties {
                     System.Threading.Monitor.Enter(m_SyncObject);
                     if ((m_Value == null)) {
                         try {
-                            Settings tmp = new Settings();
-                            m_Value = tmp;
+                            m_Value = new Settings();
                         }
                         finally {
                             System.Threading.Monitor.Exit(m_SyncObject);
